@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class laserShoot : MonoBehaviour {
+
+public float timeForDis;
+private float Timer;
+
+void Start () {
+	timeForDis = 10;
+	
+}
+
+void Update () {
+	
+	transform.Translate(0,0,2*Time.deltaTime*100);
+	
+	Timer += Time.deltaTime;
+	
+	if(Timer >= timeForDis){
+		Destroy(gameObject);
+	}
+	
+}
+	
+	void OnTriggerEnter(Collider other){
+		
+		if(other.collider.tag == "shield" || other.collider.tag == "cars" || other.collider.tag == "ground" ){
+			Destroy(gameObject);
+		}
+		
+	}
+}
