@@ -95,7 +95,7 @@ public static class Host
 		foreach (var t in UnityEngine.Object.FindObjectsOfType<Text>())
 			if (t.enabled) Console.WriteLine("text {0}: {1}", t.name, t.text.Replace("\n", " / "));
 		foreach (var t in UnityEngine.Object.FindObjectsOfType<GUITexture>())
-			if (t.enabled) Console.WriteLine("texture {0} {1} {2}", t.name, t.screenRect, t.texture == null ? "none" : t.texture.name);
+			if (t.enabled) Console.WriteLine("texture {0} {1} {2}", t.name, t.GetScreenRect(), t.texture == null ? "none" : t.texture.name);
 		foreach (var c in UnityEngine.Object.FindObjectsOfType<carController>())
 			Console.WriteLine("car {0} {1} at {2} speed {3} laps {4}", c.name, c.carname, c.transform.position, c.mySpeed, c.laps);
 		foreach (var c in UnityEngine.Object.FindObjectsOfType<AICar>())

@@ -54,16 +54,13 @@ namespace UnityEngine
 		public Rect pixelInset;
 		public Texture texture;
 
-		public Rect screenRect
+		public Rect GetScreenRect()
 		{
-			get
-			{
-				Vector3 p = transform.position;
-				return new Rect(pixelInset.x + p.x * Screen.width, pixelInset.y + p.y * Screen.height, pixelInset.width, pixelInset.height);
-			}
+			Vector3 p = transform.position;
+			return new Rect(pixelInset.x + p.x * Screen.width, pixelInset.y + p.y * Screen.height, pixelInset.width, pixelInset.height);
 		}
 
-		public bool HitTest(Vector2 screenPosition) { return screenRect.Contains(screenPosition); }
+		public bool HitTest(Vector2 screenPosition) { return GetScreenRect().Contains(screenPosition); }
 	}
 
 	public class GUIText : GUIElement

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -140,7 +139,7 @@ namespace UnityEngine
 		// Setting it makes the numbers that follow repeat from run to run.
 		public static int seed { set { random = new System.Random(value); } }
 
-		public static int Range(int min, int max) { return max > min ? random.Next(min, max) : min; }
+		public static int Range(int min, int max) { return random.Next(min, max); }
 	}
 
 	public struct Rect

@@ -46,7 +46,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point, normal;
-		public float distance;
 		public Rigidbody rigidbody { get { return Physics.Body(collider.transform); } }
 	}
 
@@ -125,7 +124,7 @@ namespace UnityEngine
 				best = near;
 				var normal = Vector3.zero;
 				normal[face] = d[face] > 0 ? -1 : 1;
-				hit = new RaycastHit { collider = box, point = origin + d * near, normal = normal, distance = near };
+				hit = new RaycastHit { collider = box, point = origin + d * near, normal = normal };
 			}
 			return hit.collider != null;
 		}
