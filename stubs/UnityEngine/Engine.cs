@@ -101,6 +101,7 @@ namespace UnityEngine
 		{
 			go.inScene = false;
 			objects.Remove(go);
+			Physics.boxes.RemoveAll(box => box.gameObject == go);
 			foreach (var child in go.transform.children) Remove(child.gameObject);
 			if (go.transform.parent != null && go.transform.parent.gameObject.inScene) go.transform.SetParentLocal(null);
 		}

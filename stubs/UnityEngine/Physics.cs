@@ -89,7 +89,6 @@ namespace UnityEngine
 		// The enabled boxes of active scene objects.
 		static List<BoxCollider> Boxes()
 		{
-			boxes.RemoveAll(box => !box.gameObject.inScene);
 			return boxes.FindAll(box => box.enabled && box.gameObject.activeInHierarchy);
 		}
 
@@ -139,12 +138,15 @@ namespace UnityEngine
 
 			// OnTriggerEnter to both objects, once for each entry of a trigger
 			var boxes = Boxes();
+			var min = new Vector3[boxes.Count];
+			var max = new Vector3[boxes.Count];
+			for (int i = 0; i < boxes.Count; i++) boxes[i].Bounds(out min[i], out max[i]);
 			var now = new HashSet<(Collider, Collider)>();
 			var entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					if (!boxes[i].isTrigger && !boxes[j].isTrigger || !Overlap(boxes[i], boxes[j])) continue;
+					if (!boxes[i].isTrigger && !boxes[j].isTrigger || !Overlap(min[i], max[i], min[j], max[j])) continue;
 					var pair = ((Collider)boxes[i], (Collider)boxes[j]);
 					now.Add(pair);
 					if (!touching.Contains(pair)) entered.Add(pair);
@@ -163,11 +165,8 @@ namespace UnityEngine
 				if (component is MonoBehaviour) Engine.Send((MonoBehaviour)component, "OnTriggerEnter", other);
 		}
 
-		static bool Overlap(BoxCollider a, BoxCollider b)
+		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
-			Vector3 amin, amax, bmin, bmax;
-			a.Bounds(out amin, out amax);
-			b.Bounds(out bmin, out bmax);
 			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
 		}
 
