@@ -787,7 +787,7 @@ public class AICar : MonoBehaviour {
 			if(stuckTimer >= timeForStuck)
 			{
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y,0);
-				transform.position = chekpoints[currentCheckpoint-1].position;
+				transform.position = chekpoints[currentCheckpoint == 0 ? chekpoints.Length - 1 : currentCheckpoint-1].position;
 			
 			}
 		}
