@@ -85,7 +85,8 @@ public class Pickups : Play
 		var car = Player;
 		var front = Find<AICar>("car_AI_1");
 		Do("wait 0.02");
-		car.transform.position = front.transform.position + front.transform.forward * 40;
+		// only the AI car's right sensor sees the player
+		car.transform.position = front.transform.position + front.transform.forward * 40 + front.transform.right * 1.5f;
 		Find<AICar>("car_AI_2").giftNum = 1;
 		Do("wait 1.3");
 		Assert.Equal(0, Lasers());
@@ -102,6 +103,7 @@ public class Pickups : Play
 		Do("wait 1");
 		Assert.False(car.dead);
 		Assert.Equal(car.maxTorque, car.BL.motorTorque);
+		Assert.Equal(0, Lasers());
 	}
 
 	[Fact]

@@ -30,29 +30,23 @@ public class shooterComtroller : MonoBehaviour
 	void shootSensor()
 	{
 		//the left sensor that shoots a ray to the front of the car
-		if(Physics.Raycast(transform.position + -transform.right * frontSideSensors, transform.forward, out hit, 100))
+		//if the left sensor hits to a car or the sheild, true the carInFront bool
+		if(Physics.Raycast(transform.position + -transform.right * frontSideSensors, transform.forward, out hit, 100) && (hit.collider.tag == "cars" || hit.collider.tag == "shield"))
 		{
-			//if the left sensor hits to a car or the sheild, true the carInFront bool
-			if(hit.collider.tag == "cars" || hit.collider.tag == "shield")
-			{
-				Debug.DrawLine(transform.position, hit.point);
-				carInFront = true;
-			}
-			else if(Physics.Raycast(transform.position + transform.right * frontSideSensors, transform.forward, out hit, 100))
-			{
-				//if the right sensor hits to a car or the sheild, true the carInFront bool
-				if(hit.collider.tag == "cars" || hit.collider.tag == "shield")
-				{
-					Debug.DrawLine(transform.position, hit.point);
-					carInFront = true;
-				}
-				//if the right sensor didn't hit to a car or the sheild, false the carInFront bool 
-				else
-				{
-					carInFront = false;
-				}
-			}
+			Debug.DrawLine(transform.position, hit.point);
+			carInFront = true;
 		}//left sensor end
+		//if the right sensor hits to a car or the sheild, true the carInFront bool
+		else if(Physics.Raycast(transform.position + transform.right * frontSideSensors, transform.forward, out hit, 100) && (hit.collider.tag == "cars" || hit.collider.tag == "shield"))
+		{
+			Debug.DrawLine(transform.position, hit.point);
+			carInFront = true;
+		}
+		//if neither sensor hits a car or the sheild, false the carInFront bool 
+		else
+		{
+			carInFront = false;
+		}
 	}//shootSensor()
 
 	//instantiate the laser ray object
