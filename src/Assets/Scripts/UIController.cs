@@ -115,7 +115,7 @@ public class UIController : MonoBehaviour {
 		speed = Mathf.Abs(carcontrollerScript.mySpeed);
 		//inside game's place indecator
 		place.text = ""+carPlace+"/"+placeControllerScript.placeList.Length;
-		text.text = ""+(string.Empty)+speed;
+		text.text = ""+speed;
 		//lap indecator 
 		lap.text= "laps: "+carcontrollerScript.laps+"/3";
 		//lap time
