@@ -58,7 +58,7 @@ public class shooterComtroller : MonoBehaviour
 			this.audio.Play();
 			
 			//creat the ray
-			GameObject shootClone = (GameObject)Instantiate(shoot, gameObject.transform.position + transform.forward * 10, gameObject.transform.rotation);
+			Instantiate(shoot, gameObject.transform.position + transform.forward * 10, gameObject.transform.rotation);
 			
 			//timer set to 0
 			Timer = 0;
