@@ -522,10 +522,7 @@ public class carController : MonoBehaviour {
 		
 		if ( scenesplayerScript.start && laps <= 3 )
 		{
-			Vector3 mySpeedvec =rigidbody.velocity;
-
-		
-			if(mySpeedvec.magnitude < 1){
+			if(rigidbody.velocity.magnitude < 1){
 				stuckTimer -= Time.deltaTime;
 			}
 			else
