@@ -198,12 +198,12 @@ public class AICar : MonoBehaviour {
 
 	void getName()
 	{
-		int flagName = 0;
+		int flagNum = 0;
 		Material BMat = BrazilMat;
 
 		if(gameObject.name == "car_AI_1")
 		{
-			flagName = scenesplayerScript.flags[0];
+			flagNum = scenesplayerScript.flags[0];
 			BMat = FranceMat;
 		}
 
@@ -211,64 +211,64 @@ public class AICar : MonoBehaviour {
 
 		if(gameObject.name == "car_AI_2")
 		{
-			flagName = scenesplayerScript.flags[1];
+			flagNum = scenesplayerScript.flags[1];
 			BMat = GermanyMat;
 		}
 
 		
 		if(gameObject.name == "car_AI_3")
 		{
-			flagName = scenesplayerScript.flags[2];
+			flagNum = scenesplayerScript.flags[2];
 			BMat = BrazilMat;
 		}
 
 		
 		if(gameObject.name == "car_AI_4")
 		{
-			flagName = scenesplayerScript.flags[3];
+			flagNum = scenesplayerScript.flags[3];
 			BMat = SpainMat;
 		}
 
 		
 		if(gameObject.name == "car_AI_5")
 		{
-			flagName = scenesplayerScript.flags[4];
+			flagNum = scenesplayerScript.flags[4];
 			BMat = ArgentinaMat;
 		}
 
 
 		//------------------------------------
-		if(flagName == 1)
+		if(flagNum == 1)
 		{
 			carName = "Israel";
 			BMat.mainTexture = IsraelTexture;
 		}
 
-		if(flagName == 2)
+		if(flagNum == 2)
 		{
 			carName = "Brazil";
 			BMat.mainTexture = BrazilTexture;
 		}
 
-		if(flagName == 3)
+		if(flagNum == 3)
 		{
 			carName = "Argentina";
 			BMat.mainTexture = ArgentinaTexture;
 		}
 
-		if(flagName == 4)
+		if(flagNum == 4)
 		{
 			carName = "France";
 			BMat.mainTexture = FranceTexture;
 		}
 
-		if(flagName == 5)
+		if(flagNum == 5)
 		{
 			carName = "Spain";
 			BMat.mainTexture = SpainTexture;
 		}
 
-		if(flagName == 6)
+		if(flagNum == 6)
 		{
 			carName = "Germany";
 			BMat.mainTexture = GermanyTexture;
