@@ -85,7 +85,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
 	public class Behaviour : Component

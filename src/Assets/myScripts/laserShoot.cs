@@ -24,7 +24,7 @@ void Update () {
 	
 	void OnTriggerEnter(Collider other){
 		
-		if(other.collider.tag == "shield" || other.collider.tag == "cars" || other.collider.tag == "ground" ){
+		if(other.tag == "shield" || other.tag == "cars" || other.tag == "ground" ){
 			Destroy(gameObject);
 		}
 		
