@@ -68,11 +68,11 @@ public class scenesPlayer : MonoBehaviour {
 		
 	}//getflags
 	
-	public void save(string line){
-  		if (int.Parse (line)> int.Parse ( PlayerPrefs.GetString("highScore") ))
+	public void save(string score){
+  		if (int.Parse (score)> int.Parse ( PlayerPrefs.GetString("highScore") ))
   		{
 			PlayerPrefs.SetString("date", DateTime.Now.ToString());
-			PlayerPrefs.SetString("highScore", line);
+			PlayerPrefs.SetString("highScore", score);
   		}
 	}// save
 	
