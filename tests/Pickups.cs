@@ -53,6 +53,10 @@ public class Pickups : Play
 		Assert.Equal(75, car.BR.motorTorque);
 		Do("wait 4");
 		Assert.Equal(25, car.BR.motorTorque);
+		Do("release", "wait 0.02");
+		Put(car, GameObject.Find("speed arrow_1").transform.position);
+		Do("wait 0.02");
+		Assert.Equal(0, car.BL.motorTorque);
 	}
 
 	[Fact]

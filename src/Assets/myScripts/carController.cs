@@ -207,8 +207,8 @@ public class carController : MonoBehaviour {
 					
 					speedArrowTimer += Time.deltaTime;
 					
-					BL.motorTorque = maxTorque + 30 * android_gas;
-					BR.motorTorque = maxTorque + 30 * android_gas;
+					BL.motorTorque = (maxTorque + 30) * android_gas;
+					BR.motorTorque = (maxTorque + 30) * android_gas;
 					
 					if(speedArrowTimer >= 1){
 						onSpeedArrow = false;
@@ -223,8 +223,8 @@ public class carController : MonoBehaviour {
 					BR.brakeTorque = 100;
 					
 				}else if(haveTurbo){
-					BL.motorTorque = maxTorque + 50 * android_gas;
-					BR.motorTorque = maxTorque + 50 * android_gas;
+					BL.motorTorque = (maxTorque + 50) * android_gas;
+					BR.motorTorque = (maxTorque + 50) * android_gas;
 				}
 				
 				
