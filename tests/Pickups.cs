@@ -134,11 +134,12 @@ public class Pickups : Play
 			Assert.Equal(0, Lasers());
 			Assert.Equal(!shield, ai.dead);
 			Assert.Equal(shield ? ai.maxTorque : 0, ai.BL.motorTorque);
+			Assert.Equal(shield ? 0 : 100, ai.BL.brakeTorque);
 			ai.giftNum = 0;
 			Do("wait 1");
 		}
 		Assert.True(ai.dead);
-		Do("wait 2");
+		Do("wait 8");
 		Assert.False(ai.dead);
 		Assert.Equal(ai.maxTorque, ai.BL.motorTorque);
 	}

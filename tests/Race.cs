@@ -55,6 +55,7 @@ public class Race : Play
 		Do("wait 2.9");
 		Assert.Equal(35, ai.maxTorque);
 		Assert.Equal(0, ai.mySpeed);
+		Assert.Equal(10, ai.BL.brakeTorque);
 		Assert.Equal("Israel", ai.carName);
 		Assert.Same(ai.IsraelTexture, ai.FranceMat.mainTexture);
 		var last = Find<AICar>("car_AI_5");
@@ -72,6 +73,7 @@ public class Race : Play
 	{
 		Start(3);
 		var ai = Find<AICar>("car_AI_1");
+		Do("wait 3");
 		var box = new GameObject("box");
 		box.AddComponent<BoxCollider>().size = new Vector3(3, 3, 1);
 		box.transform.position = ai.transform.position + ai.transform.forward * 12;

@@ -450,14 +450,14 @@ public class AICar : MonoBehaviour {
 				BR.brakeTorque = 10 ;
 			}
 
-			else
+			else if(!dead && scenesplayerScript.start==true && laps<=3)
 			{
 				BL.brakeTorque = 0 ;
 				BR.brakeTorque = 0 ;
 			}
 		}
 		
-		else
+		else if(!dead && scenesplayerScript.start==true && laps<=3)
 		{
 			BL.brakeTorque = 0 ;
 			BR.brakeTorque = 0 ;
