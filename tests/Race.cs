@@ -92,7 +92,11 @@ public class Race : Play
 		Start(3);
 		var car = Player;
 		var places = Find<placesController>("placesController");
-		Do("wait 3.5");
+		Do("wait 0.02");
+		Find<AICar>("car_AI_1").transform.position = At("car_AI_2");
+		Do("wait 0.04");
+		Assert.Equal(6, places.placeList.Distinct().Count());
+		Do("wait 3.44");
 		Assert.Equal(6, places.carPlace);
 		Put(car, At("check_3"));
 		Put(car, At("check_4"));

@@ -60,7 +60,7 @@ public class placesController : MonoBehaviour {
 				{
 					carcontrollerScript = cars[z].GetComponent<carController>();
 		
-					if (carcontrollerScript.distance == distanceList[j])
+					if (carcontrollerScript.distance == distanceList[j] && System.Array.IndexOf(placeList, cars[z].name, 0, j) < 0)
 					{
 						placeList[j] = cars[z].name;
 					
@@ -71,7 +71,7 @@ public class placesController : MonoBehaviour {
 				{
 					AICarScript = cars[z].GetComponent<AICar>();
 					
-					if (AICarScript.distance == distanceList[j])
+					if (AICarScript.distance == distanceList[j] && System.Array.IndexOf(placeList, cars[z].name, 0, j) < 0)
 					{
 						placeList[j] = cars[z].name;
 					}
@@ -121,7 +121,7 @@ public class placesController : MonoBehaviour {
 					{
 						carcontrollerScript = cars[z].GetComponent<carController>();
 						
-						if (carcontrollerScript.totalTime == distanceList[j])
+						if (carcontrollerScript.totalTime == distanceList[j] && System.Array.IndexOf(placeList, cars[z].name, 0, j) < 0)
 						{
 							placeList[j] = cars[z].name;
 							
@@ -132,7 +132,7 @@ public class placesController : MonoBehaviour {
 					{
 						AICarScript = cars[z].GetComponent<AICar>();
 						
-						if (AICarScript.totalTime == distanceList[j])
+						if (AICarScript.totalTime == distanceList[j] && System.Array.IndexOf(placeList, cars[z].name, 0, j) < 0)
 						{
 							placeList[j] = cars[z].name;
 						}
