@@ -42,7 +42,7 @@ public class Menus : Play
 	public void MenusPickTheFlagAndDifficultyAndLoadTheLevels()
 	{
 		Start(2, flag: 0);
-		string[] values = { "0.05", "0.2", "0.4", "0.6", "0.8", "0.95" };
+		string[] values = { "0.05", "0.2", "0.4", "0.6", "0.8", "1" };
 		for (int flag = 1; flag <= 6; flag++)
 		{
 			Do("scroll " + values[flag - 1], "wait 0.02");

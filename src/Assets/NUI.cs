@@ -68,7 +68,7 @@ public class NUI : MonoBehaviour {
 			flagNum =5;
 			PlayerPrefs.SetInt("flag", flagNum);
 		}
-		if(flagBar.value < 1 && flagBar.value >=0.9f)
+		if(flagBar.value <= 1 && flagBar.value >=0.9f)
 		{
 			flagNum =6;
 			PlayerPrefs.SetInt("flag", flagNum);
