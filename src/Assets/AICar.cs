@@ -707,13 +707,17 @@ public class AICar : MonoBehaviour {
 				faceDownTimer += Time.deltaTime;
 				if(faceDownTimer>= timeToFaceDown)
 				{
-					transform.eulerAngles = new Vector3(0,0,0);
+					transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0);
 				}
 			}
 			else
 			{
 				faceDownTimer = 0;
 			}
+		}
+		else
+		{
+			faceDownTimer = 0;
 		}
 	}
 

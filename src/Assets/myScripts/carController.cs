@@ -505,7 +505,7 @@ public class carController : MonoBehaviour {
 				
 				faceDownTimer += Time.deltaTime;
 				if( faceDownTimer >= timeToFaceDown){
-					transform.eulerAngles = new Vector3 (0,0,0);
+					transform.eulerAngles = new Vector3 (0,transform.eulerAngles.y,0);
 				}
 				
 				
@@ -514,6 +514,8 @@ public class carController : MonoBehaviour {
 			}
 			
 			
+		}else{
+			faceDownTimer = 0;
 		}
 		
 	}
