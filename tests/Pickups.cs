@@ -185,7 +185,6 @@ public class Pickups : Play
 		Do("wait 0.1");
 		Assert.Equal(At("check_1"), ai.transform.position);
 		ai.currentCheckpoint = 0;
-		ai.stuckTimer = 0;
 		ai.transform.position = new Vector3(-300, 2.5f, 300);
 		foreach (var check in new[] { "check_2", "check_3", "check_4" }) Put(car, At(check));
 		Assert.Equal(0, car.currentCheckpoint);
@@ -194,6 +193,9 @@ public class Pickups : Play
 		Assert.Equal(-300, car.transform.position.x, 1);
 		Do("wait 0.2");
 		Assert.Equal(At("check_4"), car.transform.position);
+		car.transform.position = new Vector3(-300, 2.5f, -300);
+		Do("wait 0.02");
+		Assert.Equal(-300, car.transform.position.x, 1);
 		Do("wait 3.8");
 		Assert.Equal(-300, ai.transform.position.x);
 		Do("wait 0.2");

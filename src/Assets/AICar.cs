@@ -792,6 +792,7 @@ public class AICar : MonoBehaviour {
 			{
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y,0);
 				transform.position = chekpoints[currentCheckpoint == 0 ? chekpoints.Length - 1 : currentCheckpoint-1].position;
+				stuckTimer = 0;
 			
 			}
 		}

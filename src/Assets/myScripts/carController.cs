@@ -537,6 +537,7 @@ public class carController : MonoBehaviour {
 				transform.eulerAngles = new Vector3 (0 , transform.eulerAngles.y , 0);
 				int lastCheckpoint = currentCheckpoint == 0 ? chekpoints.Length - 1 : currentCheckpoint - 1;
 				transform.position = chekpoints[lastCheckpoint].position;
+				stuckTimer = 7;
 			}
 		}
 	}
