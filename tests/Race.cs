@@ -45,6 +45,9 @@ public class Race : Play
 		Assert.Equal((-car.mySpeed).ToString(), ui.text.text);
 		Do("release", "wait 3");
 		Assert.Equal(0, car.mySpeed);
+		Do("press 100 150", "wait 0.1", "release", "wait 0.06");
+		Assert.Equal(-1, car.mySpeed);
+		Assert.Equal(500, car.BL.brakeTorque);
 	}
 
 	[Fact]

@@ -241,8 +241,8 @@ public class carController : MonoBehaviour {
 			
 			// neutral / gas up
 			if(android_gas == 0){
-				BL.brakeTorque = Mathf.Abs(1/(mySpeed +1)*1000);
-				BR.brakeTorque = Mathf.Abs(1/(mySpeed +1)*1000);
+				BL.brakeTorque = 1/(Mathf.Abs(mySpeed) +1)*1000;
+				BR.brakeTorque = 1/(Mathf.Abs(mySpeed) +1)*1000;
 			}
 			
 			//gas down
