@@ -119,5 +119,17 @@ public class Menus : Play
 		string from = GameObject.Find("path1_1").transform.position.ToString(), to = GameObject.Find("path1_2").transform.position.ToString();
 		Assert.Equal("gizmo line " + from + " " + to + " " + Color.red, lines[0].Trim());
 		Assert.Equal("gizmo sphere " + to + " 5 " + Color.red, lines[1].Trim());
+
+		// a point not named after its path is left out, and a path of one point draws nothing
+		GameObject.Find("path1_5").name = "point";
+		new GameObject("path3_1").transform.parent = new GameObject("path3").AddComponent<pathDrawer>().transform;
+		output = new System.IO.StringWriter();
+		var errors = System.Console.Error;
+		System.Console.SetOut(output);
+		System.Console.SetError(output);
+		Do("gizmos");
+		System.Console.SetOut(console);
+		System.Console.SetError(errors);
+		Assert.Equal(32, output.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
 	}
 }

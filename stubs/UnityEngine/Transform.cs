@@ -34,6 +34,7 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public int childCount { get { return children.Count; } }
+		public Transform Find(string name) { return children.Find(child => child.name == name); }
 
 		// Setting the parent keeps the world position and rotation.
 		public Transform parent

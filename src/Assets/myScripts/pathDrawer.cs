@@ -12,9 +12,9 @@ public class pathDrawer : MonoBehaviour {
 		targets = new Transform[ transform.childCount] ;
 		
 		for ( int i = 0 ; i < transform.childCount ; i++){
-			targets[i] = GameObject.Find(this.gameObject.name + "_" + (i+1)).transform;
+			targets[i] = transform.Find(this.gameObject.name + "_" + (i+1));
 			
-			if (targets[1] != null){
+			if (i > 0 && targets[i-1] != null && targets[i] != null){
 				
 				Gizmos.DrawLine (targets[i-1].position , targets[i].position);
 				Gizmos.DrawWireSphere (targets[i].position,5);
