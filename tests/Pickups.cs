@@ -104,6 +104,7 @@ public class Pickups : Play
 		Assert.True(car.dead);
 		Assert.Equal(0, car.BL.motorTorque);
 		Assert.Equal(car.maxBrake, car.FL.brakeTorque);
+		Assert.Equal(100, car.BL.brakeTorque);
 		Do("wait 1");
 		Assert.False(car.dead);
 		Assert.Equal(car.maxTorque, car.BL.motorTorque);

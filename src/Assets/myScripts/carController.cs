@@ -240,13 +240,13 @@ public class carController : MonoBehaviour {
 			
 			
 			// neutral / gas up
-			if(android_gas == 0){
+			if(android_gas == 0 && !dead){
 				BL.brakeTorque = 1/(Mathf.Abs(mySpeed) +1)*1000;
 				BR.brakeTorque = 1/(Mathf.Abs(mySpeed) +1)*1000;
 			}
 			
 			//gas down
-			if(android_gas != 0  ){
+			if(android_gas != 0 && !dead){
 				BL.brakeTorque = 0;
 				BR.brakeTorque = 0;
 				FL.brakeTorque = 0;
