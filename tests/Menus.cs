@@ -109,12 +109,20 @@ public class Menus : Play
 	public void PathGizmosJoinConsecutivePointsWithASphereAtEach()
 	{
 		Start(3);
-		var output = new System.IO.StringWriter();
-		var console = System.Console.Out;
-		System.Console.SetOut(output);
-		Do("gizmos");
-		System.Console.SetOut(console);
-		string[] lines = output.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
+		// the gizmo pass's lines, with any error it prints among them
+		System.Func<string[]> gizmos = () =>
+		{
+			var output = new System.IO.StringWriter();
+			var console = System.Console.Out;
+			var errors = System.Console.Error;
+			System.Console.SetOut(output);
+			System.Console.SetError(output);
+			Do("gizmos");
+			System.Console.SetOut(console);
+			System.Console.SetError(errors);
+			return output.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
+		};
+		string[] lines = gizmos();
 		Assert.Equal(36, lines.Length);
 		string from = GameObject.Find("path1_1").transform.position.ToString(), to = GameObject.Find("path1_2").transform.position.ToString();
 		Assert.Equal("gizmo line " + from + " " + to + " " + Color.red, lines[0].Trim());
@@ -123,13 +131,6 @@ public class Menus : Play
 		// a point not named after its path is left out, and a path of one point draws nothing
 		GameObject.Find("path1_5").name = "point";
 		new GameObject("path3_1").transform.parent = new GameObject("path3").AddComponent<pathDrawer>().transform;
-		output = new System.IO.StringWriter();
-		var errors = System.Console.Error;
-		System.Console.SetOut(output);
-		System.Console.SetError(output);
-		Do("gizmos");
-		System.Console.SetOut(console);
-		System.Console.SetError(errors);
-		Assert.Equal(32, output.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+		Assert.Equal(32, gizmos().Length);
 	}
 }

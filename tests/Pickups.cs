@@ -40,7 +40,7 @@ public class Pickups : Play
 		var car = Player;
 		Do("press 100 350", "wait 3.5");
 		Assert.Equal(25, car.BL.motorTorque);
-		Put(car, GameObject.Find("speed arrow_1").transform.position);
+		Put(car, At("speed arrow_1"));
 		Do("wait 0.02");
 		Assert.Equal(55, car.BL.motorTorque);
 		Assert.Equal(55, car.BR.motorTorque);
@@ -54,7 +54,7 @@ public class Pickups : Play
 		Do("wait 4");
 		Assert.Equal(25, car.BR.motorTorque);
 		Do("release", "wait 0.02");
-		Put(car, GameObject.Find("speed arrow_1").transform.position);
+		Put(car, At("speed arrow_1"));
 		Do("wait 0.02");
 		Assert.Equal(0, car.BL.motorTorque);
 	}
